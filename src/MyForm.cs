@@ -199,13 +199,14 @@ namespace ClusterAnalysisDist {
 		/// <summary>
 		/// Maps a distance linearly onto the horizontal pixel range hrzntl0..hrzntl1. With hrzntl0
 		/// = 300, hrzntl1 = 900, minD = 0 and MaxDist0 = 10, a distance of 5 maps to 600. If
-		/// MaxDist0 equals minD, the divisor is zero and the result is undefined.
+		/// MaxDist0 equals minD, every distance maps to hrzntl0.
 		/// </summary>
 		int hrzntlPos(double v)
 		{
 			double MinDst = minD;
 			int p1 = hrzntl0;
 
+			if (Module1.MaxDist0 == MinDst) return p1;
 			return (int)((double)(hrzntl1 - p1)*(v-MinDst)/(Module1.MaxDist0-MinDst) + p1);
 		}
 
@@ -281,9 +282,33 @@ namespace ClusterAnalysisDist {
 				cp = (cmmn.Cluster*)Module1.plEC[(Module1.n0 - 1)*2 + 1];
 				CheckClusterSim(cp);
 				// Save picture and exit.
-				bm.Save(saveFileDialog2.FileName);
+				bm.Save(saveFileDialog2.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
 				MessageBox.Show(saveFileDialog2.FileName + " was saved.");
 			}
+		}
+
+		/// <summary>
+		/// To draw a cluster's subtree: an object takes the next row, a merged cluster joins its members.
+		/// </summary>
+		/// <param name="cp">A cluster pointer.</param>
+		/// <returns>The vertical position of the cluster's line.</returns>
+		private unsafe double CheckClusterSim(cmmn.Cluster* cp)
+		{
+			if (cp->ID0 < 0) {
+				SizeF sz = g.MeasureString(LabelObj[cp->ID], fnt);
+				g.DrawString(LabelObj[cp->ID], fnt, bshBk, hrzntl0 - sz.Width, (float)cpos);
+				cpos += dgap;
+				return cpos - dgap/2;
+			}
+			cmmn.Cluster* c0 = SeekC(cp->ID0);
+			cmmn.Cluster* c1 = SeekC(cp->ID1);
+			double p0 = CheckClusterSim(c0);
+			double p1 = CheckClusterSim(c1);
+			int x = hrzntlPos(cp->Dist);
+			g.DrawLine(pn, hrzntlPos(c0->Dist), (float)p0, x, (float)p0);
+			g.DrawLine(pn, hrzntlPos(c1->Dist), (float)p1, x, (float)p1);
+			g.DrawLine(pn, x, (float)p0, x, (float)p1);
+			return (p0 + p1)/2;
 		}
 	}
 }
