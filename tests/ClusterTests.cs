@@ -11,12 +11,17 @@ namespace ClusterAnalysisDist.Tests {
 		static string[] Run(string text, Module1.Linkage lk)
 		{
 			string fin = Path.GetTempFileName(), fout = Path.GetTempFileName();
-			File.WriteAllText(fin, text);
-			using (MyForm f = new MyForm()) {
-				Module1.Clustering(f.ReadDist(fin), lk);
-				f.WriteList(fout);
+			try {
+				File.WriteAllText(fin, text);
+				using (MyForm f = new MyForm()) {
+					Module1.Clustering(f.ReadDist(fin), lk);
+					f.WriteList(fout);
+				}
+				return File.ReadAllLines(fout);
+			} finally {
+				File.Delete(fin);
+				File.Delete(fout);
 			}
-			return File.ReadAllLines(fout);
 		}
 
 		[Theory]
