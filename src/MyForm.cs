@@ -283,6 +283,12 @@ namespace ClusterAnalysisDist {
 				CheckClusterSim(cp);
 				// Save picture and exit.
 				bm.Save(saveFileDialog2.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
+				bshWhite.Dispose();
+				fbsh.Dispose();
+				fpn.Dispose();
+				fnt.Dispose();
+				g.Dispose();
+				bm.Dispose();
 				MessageBox.Show(saveFileDialog2.FileName + " was saved.");
 			}
 		}
