@@ -203,11 +203,8 @@ namespace ClusterAnalysisDist {
 		/// </summary>
 		int hrzntlPos(double v)
 		{
-			double MinDst = minD;
-			int p1 = hrzntl0;
-
-			if (Module1.MaxDist0 == MinDst) return p1;
-			return (int)((double)(hrzntl1 - p1)*(v-MinDst)/(Module1.MaxDist0-MinDst) + p1);
+			if (Module1.MaxDist0 == minD) return hrzntl0;
+			return (int)((hrzntl1 - hrzntl0)*(v-minD)/(Module1.MaxDist0-minD) + hrzntl0);
 		}
 
 		/// <summary>
