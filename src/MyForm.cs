@@ -249,34 +249,28 @@ namespace ClusterAnalysisDist {
 				g.DrawLine(fpn, hrzntlPos(minDst), 125, hrzntlPos(Module1.MaxDist0), 125);
 				g.DrawLine(fpn, hrzntlPos(minDst), 120, hrzntlPos(minDst), 130);
 				Debug.WriteLine("Alarming...");
-				maxDst = Module1.MaxDist0;
 				Debug.WriteLine("MaxDist0 = " + maxDst.ToString());
-				int maxPs = hrzntlPos(Module1.MaxDist0);
-				Debug.WriteLine("   hrzntl = " + maxPs.ToString());
+				Debug.WriteLine("   hrzntl = " + hrzntlPos(Module1.MaxDist0).ToString());
 				g.DrawLine(fpn, hrzntlPos(Module1.MaxDist0), 120, hrzntlPos(Module1.MaxDist0), 130);
 				// Display t-axis number
-				string str0;
-				str0 = minDst.ToString("F2");
+				string str0 = minDst.ToString("F2");
 				sz = g.MeasureString(str0, fnt);
 				float ps = hrzntlPos(minDst);
 				// Each number is centred under its tick by shifting it left by half its measured
 				// width.
 				g.DrawString(str0, fnt, bshBk, (float)(ps - sz.Width*0.5), 150);
-				string str4;
-				double mxdt = Module1.MaxDist0;
-				str4 = mxdt.ToString("F2");
-				sz = g.MeasureString(str4, fnt);
+				string str1 = maxDst.ToString("F2");
+				sz = g.MeasureString(str1, fnt);
 				float ps1 = hrzntlPos(Module1.MaxDist0);
-				g.DrawString(str4, fnt, bshBk, (float)(ps1 - sz.Width*0.5), 150);
+				g.DrawString(str1, fnt, bshBk, (float)(ps1 - sz.Width*0.5), 150);
 				// Draw dendro-chart
 				dgap = 50;
 				// dgap and cpos are set before the chart is drawn, because CheckClusterSim starts
 				// from these values.
 				cpos = 200;
-				cmmn.Cluster* cp;
 				// The last pair in plEC holds the root of the tree, and the chart is drawn from
 				// that root.
-				cp = (cmmn.Cluster*)Module1.plEC[(Module1.n0 - 1)*2 + 1];
+				cmmn.Cluster* cp = (cmmn.Cluster*)Module1.plEC[(Module1.n0 - 1)*2 + 1];
 				CheckClusterSim(cp);
 				// Save picture and exit.
 				bm.Save(saveFileDialog2.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
