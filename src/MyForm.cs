@@ -36,7 +36,7 @@ namespace ClusterAnalysisDist {
 		private Pen pn;
 
 		/// <summary>
-		/// Constractor.
+		/// Constructor.
 		/// </summary>
 		public MyForm()
 		{
@@ -150,7 +150,7 @@ namespace ClusterAnalysisDist {
 		/// Formatter.
 		/// </summary>
 		/// <param name="str">A string.</param>
-		/// <param name="pos">The psition to be extracted.</param>
+		/// <param name="pos">The position to be extracted.</param>
 		private string SeekStr(string str, int pos)
 		{
 			char[] delimiterChars = {' ', '\t', ',', '/'};
